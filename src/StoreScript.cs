@@ -321,8 +321,7 @@ public class StoreScript : MonoBehaviour {
 
 			for(int i=0 ; i<TotalPriceArray.Length ; i++)
 			{
-				// SetInt replaces any stored TotalHearts with this cart count.
-				PlayerPrefs.SetInt("TotalHearts",TotalPriceArray[i]);
+				PlayerPrefs.SetInt("TotalHearts",PlayerPrefs.GetInt("TotalHearts")+TotalPriceArray[i]);
 				TotalPriceArray[i]=0;
 				totalprice[i].GetComponent<UILabel>().text=TotalPriceArray[i].ToString();
 			}
@@ -395,11 +394,8 @@ public class StoreScript : MonoBehaviour {
 		}
 
 		// Reloading the saved total undoes the unsaved deductions made by PlusButtonClick.
-		if(PlayerPrefs.HasKey("total_coin"))
-		{
-			TotalCoinStatusValue=PlayerPrefs.GetInt("total_coin");
-			TotalCoinStatusPrice.GetComponent<UILabel>().text=TotalCoinStatusValue.ToString();
-		}
+		TotalCoinStatusValue=PlayerPrefs.GetInt("total_coin");
+		TotalCoinStatusPrice.GetComponent<UILabel>().text=TotalCoinStatusValue.ToString();
 		
 	}
 
@@ -425,32 +421,23 @@ public class StoreScript : MonoBehaviour {
             coinstextprice[i].GetComponent<UILabel>().text = CoinsTextPriceArray[i].ToString() + " x " + TotalPriceArray[i].ToString() + " = " + CoinsTextTotalArray[i];
         }
 
-        if (PlayerPrefs.HasKey("total_coin"))
+        TotalCoinStatusValue = PlayerPrefs.GetInt("total_coin");
+        TotalCoinStatusPrice.GetComponent<UILabel>().text = TotalCoinStatusValue.ToString();
+
+        if (PlayerPrefs.GetInt("TotalHearts") > 0)
         {
-            TotalCoinStatusValue = PlayerPrefs.GetInt("total_coin");
-            TotalCoinStatusPrice.GetComponent<UILabel>().text = TotalCoinStatusValue.ToString();
+            print("" + PlayerPrefs.GetInt("TotalHearts"));
+            player_script.isHeartAdded = true;
+            glide.SetActive(true);
+            jump.SetActive(true);
         }
-
-        // Without a stored TotalHearts key, none of this runs and glide and jump stay as they
-        // were.
-        if (PlayerPrefs.HasKey("TotalHearts"))
+        else
         {
-            if (PlayerPrefs.GetInt("TotalHearts") > 0)
-            {
-                print("" + PlayerPrefs.GetInt("TotalHearts"));
-                player_script.isHeartAdded = true;
-                glide.SetActive(true);
-                jump.SetActive(true);
-            }
-            else
-            {
-                Debug.Log("hello  .....");
-                buy_panel.SetActive(true);
-                glide.SetActive(true);
-                jump.SetActive(true);
-                player_script.isHeartAdded = false;
-            }
-
+            Debug.Log("hello  .....");
+            buy_panel.SetActive(true);
+            glide.SetActive(true);
+            jump.SetActive(true);
+            player_script.isHeartAdded = false;
         }
 
 		NGUITools.SetActive(Panel_StoreScreen,false);
