@@ -27,7 +27,7 @@ while((line=Console.ReadLine())!=null)
 static void Show(Transform transform,string indent)
 {
 	UILabel label=transform.gameObject.GetComponent<UILabel>();
-	Console.WriteLine(indent+transform.name+(label==null ? "" : ": "+label.text?.Replace("\n"," ")));
+	Console.WriteLine(indent+transform.name+(label==null ? "" : ": "+label.text.Replace("\n"," ")));
 	foreach(Transform child in transform)
 	{
 		if(child.gameObject.activeSelf)
