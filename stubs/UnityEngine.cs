@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -78,12 +79,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			foreach(Component component in components)
-			{
-				if(component is T found)
-					return found;
-			}
-			return default(T);
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -95,11 +91,7 @@ namespace UnityEngine
 
 		void AddComponentsInChildren<T>(List<T> found)
 		{
-			foreach(Component component in components)
-			{
-				if(component is T match)
-					found.Add(match);
-			}
+			found.AddRange(components.OfType<T>());
 			foreach(Transform child in transform)
 				child.gameObject.AddComponentsInChildren(found);
 		}
