@@ -170,7 +170,7 @@ public class StoreScript : MonoBehaviour {
 			StoreSet[i].transform.localRotation=Quaternion.Euler(0,0,0);
 			StoreSet[i].transform.localScale=new Vector3(1,1,1);
 			
-			UILabel[] text=StoreSet[i].GetComponentsInChildren<UILabel>();
+			UILabel[] labels=StoreSet[i].GetComponentsInChildren<UILabel>();
 			
 			UISprite[] sprites=StoreSet[i].GetComponentsInChildren<UISprite>();
 			
@@ -180,9 +180,9 @@ public class StoreScript : MonoBehaviour {
 			// FindDataValues looks rows up by these names, and the click handlers read the index
 			// back with Split('_')[1]. Prefab child names must therefore contain no underscore of
 			// their own.
-			for(int k=0 ; k<text.Length ; k++)
+			for(int k=0 ; k<labels.Length ; k++)
 			{
-				text[k].transform.name=text[k].transform.name+"_"+i;
+				labels[k].transform.name=labels[k].transform.name+"_"+i;
 			}
 
 			for(int k=0 ; k<sprites.Length ; k++)
@@ -259,57 +259,57 @@ public class StoreScript : MonoBehaviour {
 
 	void NegativeButtonClick(GameObject negative)
 	{
-		string GetStringName=negative.name;
+		string buttonName=negative.name;
 
-		string[] newArray=GetStringName.Split('_');
+		string[] nameParts=buttonName.Split('_');
 
-		int convertInt=Convert.ToInt32(newArray[1]);
+		int index=Convert.ToInt32(nameParts[1]);
 
 		// A count of zero is left unchanged, so the cart never goes negative. The refund happens
 		// only when an item is actually removed.
-		if(TotalPriceArray[convertInt]>0)
+		if(TotalPriceArray[index]>0)
 		{
-			TotalCoinStatusValue=TotalCoinStatusValue+CoinsTextPriceArray[convertInt];
+			TotalCoinStatusValue=TotalCoinStatusValue+CoinsTextPriceArray[index];
 			TotalCoinStatusPrice.GetComponent<UILabel>().text=TotalCoinStatusValue.ToString();
 			
-			TotalPriceArray[convertInt]=TotalPriceArray[convertInt]-1;
-			CoinsTextTotalArray[convertInt]=CoinsTextPriceArray[convertInt]*TotalPriceArray[convertInt];
+			TotalPriceArray[index]=TotalPriceArray[index]-1;
+			CoinsTextTotalArray[index]=CoinsTextPriceArray[index]*TotalPriceArray[index];
 			
-			coinstextprice[convertInt].GetComponent<UILabel>().text=CoinsTextPriceArray[convertInt].ToString()+" x "+TotalPriceArray[convertInt].ToString()+" = "+CoinsTextTotalArray[convertInt];
-			totalprice[convertInt].GetComponent<UILabel>().text=TotalPriceArray[convertInt].ToString();
+			coinstextprice[index].GetComponent<UILabel>().text=CoinsTextPriceArray[index].ToString()+" x "+TotalPriceArray[index].ToString()+" = "+CoinsTextTotalArray[index];
+			totalprice[index].GetComponent<UILabel>().text=TotalPriceArray[index].ToString();
 		}
 	}
 
 	void PlusButtonClick(GameObject plus)
 	{
-		string GetStringName=plus.name;
+		string buttonName=plus.name;
 
-		string[] newArray=GetStringName.Split('_');
+		string[] nameParts=buttonName.Split('_');
 
-		int convertInt=Convert.ToInt32(newArray[1]);
+		int index=Convert.ToInt32(nameParts[1]);
 		
 		// The price is deducted from the shown balance at once, and nothing stops the balance
 		// going below zero. BuyButtonClick relies on its sign to decide whether the purchase goes
 		// through.
-		TotalCoinStatusValue=TotalCoinStatusValue-CoinsTextPriceArray[convertInt];
+		TotalCoinStatusValue=TotalCoinStatusValue-CoinsTextPriceArray[index];
 		TotalCoinStatusPrice.GetComponent<UILabel>().text=TotalCoinStatusValue.ToString();
 
-		TotalPriceArray[convertInt]=TotalPriceArray[convertInt]+1;
-		CoinsTextTotalArray[convertInt]=CoinsTextPriceArray[convertInt]*TotalPriceArray[convertInt];
+		TotalPriceArray[index]=TotalPriceArray[index]+1;
+		CoinsTextTotalArray[index]=CoinsTextPriceArray[index]*TotalPriceArray[index];
 
-		coinstextprice[convertInt].GetComponent<UILabel>().text=CoinsTextPriceArray[convertInt].ToString()+" x "+TotalPriceArray[convertInt].ToString()+" = "+CoinsTextTotalArray[convertInt];
-		totalprice[convertInt].GetComponent<UILabel>().text=TotalPriceArray[convertInt].ToString();
+		coinstextprice[index].GetComponent<UILabel>().text=CoinsTextPriceArray[index].ToString()+" x "+TotalPriceArray[index].ToString()+" = "+CoinsTextTotalArray[index];
+		totalprice[index].GetComponent<UILabel>().text=TotalPriceArray[index].ToString();
 	}
 
 	void BuyButtonClick(GameObject buy)
 	{
-		string GetStringName=buy.name;
+		string buttonName=buy.name;
 		
-		string[] newArray=GetStringName.Split('_');
+		string[] nameParts=buttonName.Split('_');
 		
-		int convertInt=Convert.ToInt32(newArray[1]);
+		int index=Convert.ToInt32(nameParts[1]);
 
-		if(TotalPriceArray[convertInt]==0)
+		if(TotalPriceArray[index]==0)
 		{
 			NGUITools.SetActive(Panel_TransactionPromptScreen,true);
 			Transactiontext.GetComponent<UILabel>().text="Add item to your\ncart first.";
