@@ -164,7 +164,7 @@ public class StoreScript : MonoBehaviour {
 			// StoreSetParent, and every row gets its own labels, sprites and buttons.
 			StoreSet[i]=Instantiate(Resources.Load("StorePrefab/SetOfStore"),Vector3.zero,Quaternion.identity) as GameObject;
 
-			StoreSet[i].gameObject.name="StoreSet_"+i;
+			StoreSet[i].name="StoreSet_"+i;
 			StoreSet[i].transform.parent=ScrollView.transform;
 			StoreSet[i].transform.localPosition=new Vector3(0,Initial_y,0);
 			StoreSet[i].transform.localRotation=Quaternion.Euler(0,0,0);
@@ -250,9 +250,9 @@ public class StoreScript : MonoBehaviour {
 		{
 			coinsamount[i].GetComponent<UILabel>().text=CoinsAmountArray[i];
 			coinsamountprice[i].GetComponent<UILabel>().text=CoinsAmountPriceArray[i];
-			packagetext[i].GetComponent<UILabel>().text=PackageTextArray[i].ToString();
+			packagetext[i].GetComponent<UILabel>().text=PackageTextArray[i];
 
-			BestDealText[i].GetComponent<UILabel>().text=BestDealTextArray[i].ToString();
+			BestDealText[i].GetComponent<UILabel>().text=BestDealTextArray[i];
 		}
 
 	}
@@ -426,7 +426,7 @@ public class StoreScript : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("TotalHearts") > 0)
         {
-            print("" + PlayerPrefs.GetInt("TotalHearts"));
+            print(PlayerPrefs.GetInt("TotalHearts"));
             player_script.isHeartAdded = true;
             glide.SetActive(true);
             jump.SetActive(true);

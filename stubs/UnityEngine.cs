@@ -62,8 +62,6 @@ namespace UnityEngine
 			roots.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
-
 		public void SetActive(bool value)
 		{
 			activeSelf=value;
