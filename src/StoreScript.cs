@@ -167,8 +167,8 @@ public class StoreScript : MonoBehaviour {
 			StoreSet[i].name="StoreSet_"+i;
 			StoreSet[i].transform.parent=ScrollView.transform;
 			StoreSet[i].transform.localPosition=new Vector3(0,Initial_y,0);
-			StoreSet[i].transform.localRotation=Quaternion.Euler(0,0,0);
-			StoreSet[i].transform.localScale=new Vector3(1,1,1);
+			StoreSet[i].transform.localRotation=Quaternion.identity;
+			StoreSet[i].transform.localScale=Vector3.one;
 			
 			UILabel[] labels=StoreSet[i].GetComponentsInChildren<UILabel>();
 			

@@ -157,7 +157,7 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Quaternion localRotation=Quaternion.identity;
-		public Vector3 localScale=new Vector3(1,1,1);
+		public Vector3 localScale=Vector3.one;
 
 		// Setting the parent moves the object under it; no parent makes it a root of the scene.
 		public Transform parent
@@ -188,6 +188,7 @@ namespace UnityEngine
 		public float x,y,z;
 
 		public static readonly Vector3 zero=new Vector3(0,0,0);
+		public static readonly Vector3 one=new Vector3(1,1,1);
 
 		public Vector3(float x,float y,float z)
 		{
@@ -202,21 +203,6 @@ namespace UnityEngine
 		public float x,y,z,w;
 
 		public static readonly Quaternion identity=new Quaternion {w=1};
-
-		// Degrees about z, then x, then y, as the engine turns them.
-		public static Quaternion Euler(float x,float y,float z)
-		{
-			double half=Math.PI/360;
-			double cx=Math.Cos(x*half),sx=Math.Sin(x*half);
-			double cy=Math.Cos(y*half),sy=Math.Sin(y*half);
-			double cz=Math.Cos(z*half),sz=Math.Sin(z*half);
-			return new Quaternion {
-				x=(float)(cy*sx*cz+sy*cx*sz),
-				y=(float)(sy*cx*cz-cy*sx*sz),
-				z=(float)(cy*cx*sz-sy*sx*cz),
-				w=(float)(cy*cx*cz+sy*sx*sz)
-			};
-		}
 	}
 
 	public static class Resources
